@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class scr_Material : MonoBehaviour
+{
+
+    public static bool bl_staranim = false;
+    public Material mat_starPlayer;
+    public static Material mat_starplayer;
+    private float f;
+    private Color c;
+
+    private int i;
+
+    private void Start()
+    {
+        mat_starplayer = mat_starPlayer;
+        bl_staranim = false;
+    }
+
+    private void LateUpdate()
+    {
+        if (i == 3)
+        {
+            f += Time.deltaTime * 500;
+            if (bl_staranim)
+            {
+                if (f >= 360)
+                {
+                    f = 0;
+                }
+                c = Color.HSVToRGB(f / 360, 0.75f, 1);
+                mat_starplayer.color = c;
+            }
+            i = 0;
+        }
+        i += 1;
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class scr_Staubsauger : MonoBehaviour {
+    
+    private Transform tr;
+    private Vector3 v3_dir;
+	
+	void Start () {
+        tr = transform;
+	}
+	
+	void OnTriggerEnter (Collider other) {
+            if (other.tag == "Ball") {
+                v3_dir = tr.position - other.transform.position;
+                v3_dir.y = 0;
+                v3_dir = Vector3.Normalize(v3_dir);
+                
+                other.GetComponent<Rigidbody>().velocity = v3_dir * 15;
+            }
+    }
+    
+    void OnTriggerStay (Collider other) {
+            if (other.tag == "Ball") {
+                v3_dir = tr.position - other.transform.position;
+                v3_dir.y = 0;
+                v3_dir = Vector3.Normalize(v3_dir);
+                
+                other.GetComponent<Rigidbody>().velocity = v3_dir * 15;
+            }
+    }
+}

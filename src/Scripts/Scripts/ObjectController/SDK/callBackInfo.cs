@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class callBackInfo
+{
+    public string type;
+    public string param;
+    public string msg;
+}
