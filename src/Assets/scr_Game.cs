@@ -207,6 +207,10 @@ public class scr_Game : MonoBehaviour
     public static void End(bool win)
     {
         SDKManager.Instance.OnUpdateBannerPaused(true);
+        if (scr_Game.i_score > scr_Game.i_best)
+        {
+            scr_Game.i_best = scr_Game.i_score;
+        }
         if (win)
         {
             AudioManager.instance.PlayEffect(SoundClipType.WIN);
@@ -215,20 +219,12 @@ public class scr_Game : MonoBehaviour
             scr_Game.obj_gridLevelS.SetActive(false);
             scr_Game.obj_scoreS.SetActive(false);
 
-            if (scr_Game.i_score > scr_Game.i_best)
-            {
-                scr_Game.i_best = scr_Game.i_score;
-            }
             scr_Perm.Save();
             scr_Perm.SetDifficulty(true);
         }
         else
         {
             GameManager.Instance.ShowWindow(WindowsType.FAIL);
-            if (scr_Game.i_score > scr_Game.i_best)
-            {
-                scr_Game.i_best = scr_Game.i_score;
-            }
             scr_Perm.Save();
             scr_Game.obj_gridLevelS.SetActive(false);
             scr_Game.obj_scoreS.SetActive(false);
@@ -577,6 +573,11 @@ public class scr_Game : MonoBehaviour
     {
         txt_scoreOut.text = i_score.ToString();
         txt_score.text = i_score.ToString();
+
+        if (scoreBounceAnim)
+        {
+            TextBounce();
+        }
 
         if (bl_waitEnd)
         {

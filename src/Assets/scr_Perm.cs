@@ -3,7 +3,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Collections.Generic;
 
-public class scr_Perm : MonoBehaviour {
+public partial class scr_Perm : MonoBehaviour {
 
     public static int i_level, i_stages, i_gems, i_enemies = 0;
     public static List<string> type = new List<string>();
@@ -165,6 +165,7 @@ public class scr_Perm : MonoBehaviour {
         data.i_selectedSkin = DataManager.Instance.SkinId;
         data.pushnotstart = pushnotstart;
         data.accept = accept;
+        data.skins = skins;
 
         binaryFormatter.Serialize (file, data);
         file.Close();
@@ -184,6 +185,7 @@ public class scr_Perm : MonoBehaviour {
             scr_Map.max = data.max;
             pushnotstart = data.pushnotstart;
             accept = data.accept;
+            skins = data.skins;
             file.Close();
         }
     if (HwPayMgr.Instance){

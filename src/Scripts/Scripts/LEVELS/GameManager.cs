@@ -12,6 +12,10 @@ public enum WindowsType
     SET,
     TIPS_WIN,
     TIPS_SKIN,
+    COIN,
+    HW_IAP,
+    SKIN,
+    SKIN_TRIAL,
 }
 
 [Serializable]
