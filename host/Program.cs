@@ -54,7 +54,7 @@ public static class Program
         foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData());
         Button button = go.GetComponent<Button>();
         if (button && button.interactable) button.onClick.Invoke();
-        PlayerLoop.RunFrame();
+        PlayerLoop.Run(0.1f);
         return "";
     }
 
