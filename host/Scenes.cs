@@ -173,6 +173,7 @@ static class Scenes
     {
         MainWindow main = Window<MainWindow>(WindowsType.MAIN);
         main.startBtn.gameObject.AddComponent<anim_taptostart>();
+        main.coinText.gameObject.AddComponent<UpdateValue>();
         Label("title", main.transform, "清理海滩");
 
         FailWindow fail = Window<FailWindow>(WindowsType.FAIL);

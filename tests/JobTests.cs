@@ -73,6 +73,7 @@ public class JobTests
     {
         Play.Start();
         Transform bomb = GameObject.Find("BOOM").transform;
+        bomb.GetComponent<scr_BOOM>().speed = 0; // holds the bomb still, so the aim at it is exact
         Play.Do("tap startBtn", "tap skipBtn", "press 360", $"press {360 + 8 * bomb.position.x}", "wait 4");
         Assert.False(bomb.GetComponent<BoxCollider>().enabled, "bomb");
         Assert.Contains(Play.Balls(), b => b.velocity.magnitude > 0);
@@ -146,7 +147,9 @@ public class JobTests
         string screen = Play.Do("tap coinBtn", "tap claimBtn");
         Assert.Equal(500, scr_Perm.i_gems);
         Assert.Contains("toastText: 钻石 +500", screen);
-        Assert.Contains("windows: MAIN\n", Play.Do("tap skipBtn"));
+        screen = Play.Do("tap skipBtn");
+        Assert.Contains("windows: MAIN\n", screen);
+        Assert.Contains("coinText: 500", screen);
     }
 
     [Fact]
