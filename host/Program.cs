@@ -2,6 +2,7 @@
 // (Scenes.cs), loads scene 0, runs the frames and takes the player's taps and drags as
 // typed commands, one a line: tap NAME, press X, release, wait SECONDS, show, quit.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -32,12 +33,14 @@ public static class Program
     {
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string arg = words.Length > 1 ? words[1] : "";
+        bool isNumber = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
         switch (words.FirstOrDefault())
         {
             case "tap": return Tap(arg);
-            case "press": Input.Press(float.Parse(arg)); PlayerLoop.RunFrame(); return "";
+            case "press" when isNumber: Input.Press(number); PlayerLoop.RunFrame(); return "";
             case "release": Input.Release(); PlayerLoop.RunFrame(); return "";
-            case "wait": PlayerLoop.Run(float.Parse(arg)); return "";
+            case "wait" when isNumber: PlayerLoop.Run(number); return "";
+            case "press": case "wait": return "not a number: " + line + "\n";
             case "show": return Show();
             case null: return "";
             default: return "unknown command: " + line + "\n";

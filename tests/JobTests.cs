@@ -1,4 +1,5 @@
 // One test a job of the game, played through the host's scenes.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -56,8 +57,13 @@ public class JobTests
     public void DragSteersWithinTheStageAndTheTruckCarriesBalls()
     {
         Play.Start();
-        Play.Do("tap startBtn", "tap skipBtn", "press 360", "press 300", "wait 1");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Play.Do("tap startBtn", "tap skipBtn", "press 360", "press 300.0", "wait 1");
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(-7.5f, scr_Player.tr.position.x, 1);
+        Assert.Equal("not a number: press 3OO\n", Program.Command("press 3OO"));
+        Assert.Equal("not a number: wait\n", Program.Command("wait"));
         Play.Do("press 900", "wait 1");
         Assert.Equal(13.2f, scr_Player.tr.position.x, 1);
         Play.Do("release", "press 360", "press 360", "wait 2");

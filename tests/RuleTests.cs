@@ -1,5 +1,6 @@
 // The rules that the jobs rest on: the cup, the level's stages, environment and enemies,
 // the difficulty, and the save.
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -99,5 +100,11 @@ public class RuleTests
         Play.Restart();
         Assert.Equal((3, 40, 77, 2, true), (scr_Perm.i_level, scr_Game.i_best, scr_Perm.i_gems, scr_Map.index, scr_Perm.accept));
         Assert.Equal(new[] { 2 }, scr_Perm.skins);
+
+        string file = Application.persistentDataPath + "/data2.dat";
+        File.WriteAllBytes(file, File.ReadAllBytes(file)[..100]);
+        Play.Restart(level: 5);
+        Assert.Equal((5, 4, 1), (scr_Perm.i_level, scr_Perm.i_stages, scr_Perm.environment));
+        Assert.Contains("windows: MAIN", Program.Show());
     }
 }

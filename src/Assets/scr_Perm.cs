@@ -175,7 +175,8 @@ public partial class scr_Perm : MonoBehaviour {
         print(Application.persistentDataPath);
         if (File.Exists (Application.persistentDataPath + "/data2.dat")) {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream file = File.Open (Application.persistentDataPath + "/data2.dat", FileMode.Open);
+            binaryFormatter.Binder = new DataBinder();
+            using (FileStream file = File.Open (Application.persistentDataPath + "/data2.dat", FileMode.Open)) try {
             Data data = (Data)binaryFormatter.Deserialize (file);
             
             i_level = data.i_level;
@@ -186,7 +187,7 @@ public partial class scr_Perm : MonoBehaviour {
             pushnotstart = data.pushnotstart;
             accept = data.accept;
             skins = data.skins;
-            file.Close();
+            } catch (System.Exception) {}    //unreadable save: start as new
         }
     if (HwPayMgr.Instance){
         HwPayMgr.Instance.Reissue();

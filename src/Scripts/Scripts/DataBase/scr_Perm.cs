@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using UnityEngine;
 
 public partial class scr_Perm : MonoBehaviour {
@@ -25,4 +26,15 @@ internal class Data
     public bool bl_setVibrate;
     public List<int> skins;
     public bool pushnotstart, accept;
+}
+
+//Lets the save file hold only the types that Data is made of
+internal class DataBinder : SerializationBinder
+{
+    public override System.Type BindToType(string assemblyName, string typeName)
+    {
+        System.Type type = System.Type.GetType(typeName + ", " + assemblyName);
+        if (type != typeof(Data) && type != typeof(List<int>)) throw new SerializationException(typeName);
+        return type;
+    }
 }
