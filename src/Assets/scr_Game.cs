@@ -323,7 +323,6 @@ public class scr_Game : MonoBehaviour
         tr_temp.GetChild(3).localScale = new Vector3(tr_temp.GetChild(3).localScale.x * Mathf.Pow(1.125f, i), tr_temp.GetChild(3).localScale.y, tr_temp.GetChild(3).localScale.z);
         tr_temp.GetChild(tr_temp.childCount - 1).SetParent(tr_temp.GetChild(3).GetChild(0));
 
-        // part 4 
         tr_preStage = tr_temp.GetChild(0);
 
         if (CheckLastStage(i))
@@ -531,7 +530,7 @@ public class scr_Game : MonoBehaviour
 
     private bool CheckLastStage(int i)
     {
-        return (scr_Perm.i_level + 1) % 5 == 0 && i == scr_Perm.i_stages - 1 && scr_Perm.i_level != 0 ? true : false;
+        return (scr_Perm.i_level + 1) % 5 == 0 && i == scr_Perm.i_stages - 1 && scr_Perm.i_level != 0;
     }
 
     public int SpawnHouse()
