@@ -407,7 +407,7 @@ public class scr_Game : MonoBehaviour
 
         scr_Perm.CalculateEnemies();
         int j = 0;
-        List<Transform> ar_what = new List<Transform>();
+        List<Transform> ar_enemies = new List<Transform>();
 
         foreach (Transform go in tr)
         {
@@ -419,7 +419,7 @@ public class scr_Game : MonoBehaviour
                     if (go.name.Contains(s))
                     {
                         j++;
-                        ar_what.Add(go);
+                        ar_enemies.Add(go);
                         break;
                     }
                 }
@@ -430,9 +430,9 @@ public class scr_Game : MonoBehaviour
 
         for (int k = 0; k < scr_Perm.i_enemies; k++)
         {
-            int o = UnityEngine.Random.Range(0, ar_what.Count);
-            ar_what[o].gameObject.SetActive(true);
-            ar_what.RemoveAt(o);
+            int o = UnityEngine.Random.Range(0, ar_enemies.Count);
+            ar_enemies[o].gameObject.SetActive(true);
+            ar_enemies.RemoveAt(o);
         }
 
         // the bonus stage spawns no collectables
@@ -448,7 +448,7 @@ public class scr_Game : MonoBehaviour
 
         int i_size = 0;
         Transform look = new GameObject().transform;
-        int num = UnityEngine.Random.Range(0, 2) == 1 ? 1/* links */ : -1/* rechts */;
+        int i_flip = UnityEngine.Random.Range(0, 2) == 1 ? 1/* links */ : -1/* rechts */;
 
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
@@ -487,7 +487,7 @@ public class scr_Game : MonoBehaviour
                 go.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.None; // interpol
                 i_size++;
             }
-            go.localPosition = new Vector3(go.localPosition.x * num, go.localPosition.y, go.localPosition.z); // flips
+            go.localPosition = new Vector3(go.localPosition.x * i_flip, go.localPosition.y, go.localPosition.z); // flips
         }
 
         foreach (Transform go in tr)
