@@ -11,7 +11,7 @@ public class scr_Player : MonoBehaviour {
     
     private Vector3 v3_cameraDistance, v3_cameraDistanceTo;
     
-    private Vector3 v3_cameraX, v3, v3_move, v3_now, v3_camEndLook = new Vector3(-7.5f,0,0), v3_ = new Vector3 (0,5,62);
+    private Vector3 v3_cameraX, v3, v3_move, v3_now, v3_camEndLook = new Vector3(-7.5f,0,0), v3_push = new Vector3 (0,5,62);
     
     public static bool bl_move = false;
 
@@ -159,7 +159,7 @@ public class scr_Player : MonoBehaviour {
     
     void OnTriggerStay (Collider other) {
         if (!bl_move && other.tag == "Ball") {
-            other.GetComponent<Rigidbody>().velocity = v3_;
+            other.GetComponent<Rigidbody>().velocity = v3_push;
         }
     }
     
