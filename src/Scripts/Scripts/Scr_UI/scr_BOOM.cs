@@ -57,9 +57,9 @@ public class scr_BOOM : MonoBehaviour {
 		obj_fire.SetActive (false);
         for(int i = 0; i < cols.Length; i++) {
 			if (cols [i].gameObject.layer != 0) {
-                Rigidbody RigBad = cols[i].GetComponent<Rigidbody>();
-                if (RigBad != null) {
-					RigBad.AddExplosionForce (stärke / 1000, v3, radius);
+                Rigidbody rb = cols[i].GetComponent<Rigidbody>();
+                if (rb != null) {
+					rb.AddExplosionForce (stärke / 1000, v3, radius);
 				}
             }
         }
