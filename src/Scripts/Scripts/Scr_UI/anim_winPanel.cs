@@ -6,14 +6,14 @@ public class anim_winPanel : MonoBehaviour {
 	public bool win;
 	private float f;
     private Color c;
-    private Image i;
+    private Image img;
 
     private void OnEnable()
     {
-		i = GetComponent<Image>();
+		img = GetComponent<Image>();
 		c = Color.HSVToRGB (f / 360, 0.5f, 1, false);
 		c.a = 0.75f;
-		i.color = c;
+		img.color = c;
 	}
 
     private void LateUpdate()
@@ -25,7 +25,7 @@ public class anim_winPanel : MonoBehaviour {
 			}
 			c = Color.HSVToRGB (f / 360, 0.5f, 1, false);
 			c.a = 0.75f;
-			i.color = c;
+			img.color = c;
 		}
     }
 }
