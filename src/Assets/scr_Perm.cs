@@ -140,15 +140,9 @@ public partial class scr_Perm : MonoBehaviour {
     }
     
     public void SetBaumMaterial (int i) {
-        Texture a, b, c;
-
-        a = txt_baum1[i];
-        b = txt_baum2[i];
-        c = txt_baum3[i];
-        
-        mat_baum1.SetTexture("_MainTex", a);
-        mat_baum2.SetTexture("_MainTex", b);
-        mat_baum3.SetTexture("_MainTex", c);
+        mat_baum1.SetTexture("_MainTex", txt_baum1[i]);
+        mat_baum2.SetTexture("_MainTex", txt_baum2[i]);
+        mat_baum3.SetTexture("_MainTex", txt_baum3[i]);
         
     }
 
