@@ -30,8 +30,6 @@ public class scr_LevelBar : MonoBehaviour
         img_level = new Image[scr_Perm.i_stages];
         float f_offset = 40f;
 
-        Vector3 v3 = new Vector3();
-
         // even amount of level before and after current level
         if (scr_Perm.i_stages % 2 == 0)
         {
@@ -43,8 +41,7 @@ public class scr_LevelBar : MonoBehaviour
                 Transform tr_instance = Instantiate(pref_levelImg).transform;
                 img_level[j] = tr_instance.GetComponent<Image>();
                 tr_instance.SetParent(transform, false);
-                v3 = new Vector3(f_start + f_offset * j, 0, 0);
-                tr_instance.localPosition = v3;
+                tr_instance.localPosition = new Vector3(f_start + f_offset * j, 0, 0);
             }
         }
         // uneven 
@@ -58,8 +55,7 @@ public class scr_LevelBar : MonoBehaviour
                 Transform tr_instance = Instantiate(pref_levelImg).transform;
                 img_level[j] = tr_instance.GetComponent<Image>();
                 tr_instance.SetParent(transform, false);
-                v3 = new Vector3(f_start + f_offset * j, 0, 0);
-                tr_instance.localPosition = v3;
+                tr_instance.localPosition = new Vector3(f_start + f_offset * j, 0, 0);
             }
         }
 
