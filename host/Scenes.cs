@@ -45,7 +45,7 @@ static class Scenes
             else if (t.IsArray && Array.IndexOf(blanks, t.GetElementType()) >= 0)
             {
                 var a = Array.CreateInstance(t.GetElementType(), 5);
-                for (int i = 0; i < 5; i++) a.SetValue(Activator.CreateInstance(t.GetElementType()), i);
+                for (int i = 0; i < a.Length; i++) a.SetValue(Activator.CreateInstance(t.GetElementType()), i);
                 f.SetValue(c, a);
             }
         }
@@ -192,7 +192,7 @@ static class Scenes
 
         ShopWindow shop = Window<ShopWindow>(WindowsType.SKIN);
         shop.content = UI("content", shop.transform).transform;
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < skins.Count; i++)
         {
             GameObject item = UI("skin" + i, shop.content, typeof(Image), typeof(Button));
             SkinItem skin = Add<SkinItem>(item);
